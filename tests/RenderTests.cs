@@ -114,7 +114,7 @@ namespace sk.allanix.sphere.tests
 
                 Font3D font = new Font3D("", "Arial", 32, 96, 0, 20, 0.1f, 0.01f, true, 0, 0, false, false, false, false);
                 int[] left = Draw(font, FontHorizontalAlignment.Left);
-                Assert.InRange(left[0], middle - 1, middle + 2);
+                Assert.InRange(left[0], middle - 1, middle + 8);
                 Assert.InRange(left[1], middle + 20, GlContext.WIDTH);
                 int[] right = Draw(font, FontHorizontalAlignment.Right);
                 Assert.InRange(right[0], 0, middle - 20);

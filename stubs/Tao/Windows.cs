@@ -93,8 +93,8 @@ namespace Tao.Platform.Windows
             const float em = 1000;
             FontFamily family = font.FontFamily;
             float baseline = em * family.GetCellAscent(font.Style) / family.GetEmHeight(font.Style);
-            StringFormat format2 = new StringFormat(StringFormat.GenericTypographic);
-            format2.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+            StringFormat typographic = new StringFormat(StringFormat.GenericTypographic);
+            typographic.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
             using (Font large = new Font(family, em, font.Style, GraphicsUnit.Pixel))
             using (Bitmap bitmap = new Bitmap(1, 1))
             using (Graphics gfx = Graphics.FromImage(bitmap))
@@ -103,13 +103,13 @@ namespace Tao.Platform.Windows
                 {
                     string glyph = ((char)(first + i)).ToString();
                     GraphicsPath path = new GraphicsPath();
-                    path.AddString(glyph, family, (int)font.Style, em, PointF.Empty, format2);
+                    path.AddString(glyph, family, (int)font.Style, em, PointF.Empty, typographic);
                     path.Transform(new Matrix(1 / em, 0, 0, -1 / em, 0, baseline / em));
                     if (path.PointCount > 0)
                     {
                         path.Flatten(null, Math.Max(deviation, 0.001f));
                     }
-                    glyphMetrics[i].gmfCellIncX = gfx.MeasureString(glyph, large, PointF.Empty, format2).Width / em;
+                    glyphMetrics[i].gmfCellIncX = gfx.MeasureString(glyph, large, PointF.Empty, typographic).Width / em;
                     glyphMetrics[i].gmfBlackBoxY = path.GetBounds().Height;
 
                     // one figure after another, then the move to the next glyph
