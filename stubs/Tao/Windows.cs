@@ -105,17 +105,20 @@ namespace Tao.Platform.Windows
                     GraphicsPath path = new GraphicsPath();
                     path.AddString(glyph, family, (int)font.Style, em, PointF.Empty, typographic);
                     path.Transform(new Matrix(1 / em, 0, 0, -1 / em, 0, baseline / em));
+                    // an empty outline (a space) has no points to read
+                    PointF[] points = new PointF[0];
+                    byte[] types = new byte[0];
                     if (path.PointCount > 0)
                     {
                         path.Flatten(null, Math.Max(deviation, 0.001f));
+                        points = path.PathPoints;
+                        types = path.PathTypes;
                     }
                     glyphMetrics[i].gmfCellIncX = gfx.MeasureString(glyph, large, PointF.Empty, typographic).Width / em;
                     glyphMetrics[i].gmfBlackBoxY = path.GetBounds().Height;
 
                     // one figure after another, then the move to the next glyph
                     glNewList(listBase + i, GL_COMPILE);
-                    PointF[] points = path.PointCount > 0 ? path.PathPoints : new PointF[0];
-                    byte[] types = path.PointCount > 0 ? path.PathTypes : new byte[0];
                     for (int j = 0; j < points.Length; j++)
                     {
                         if ((types[j] & 0x07) == 0)
