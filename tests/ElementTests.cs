@@ -156,6 +156,7 @@ namespace sk.allanix.sphere.tests
                 order += e.name;
             }
             Assert.Equal("2103", order);
+            Assert.Equal(0, ((IComparer)new ComparerOfElements()).Compare(list[0], list[0]));
         }
     }
 }

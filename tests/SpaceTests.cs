@@ -81,6 +81,13 @@ namespace sk.allanix.sphere.tests
             c.indexed = false;
             Assert.Null(this.space.GetNextElement());
             Assert.Null(this.space.GetPrevElement());
+
+            // the browsing index of a removed element is past the end
+            a.indexed = true;
+            this.space.SetBrowsingIndex(this.space.GetElement("d"));
+            this.space.RemoveElement(this.space.GetElement("d"));
+            this.space.RemoveElement(c);
+            Assert.Same(a, this.space.GetPrevElement());
         }
     }
 }

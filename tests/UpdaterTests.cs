@@ -48,17 +48,17 @@ namespace sk.allanix.sphere.tests
             string work = NewFolder();
             string current = Directory.GetCurrentDirectory();
             File.WriteAllText(Path.Combine(work, "update-payload.txt"), "old");
-            Directory.SetCurrentDirectory(work);
+            Directory.SetCurrentDirectory(NewFolder());
             try
             {
                 string assembly = new Uri(typeof(UpdaterTests).Assembly.Location).AbsoluteUri;
-                Assert.True(AutoUpdater.Update(assembly, NewFolder()));
-                Assert.Equal("new", File.ReadAllText("update-payload.txt").Trim());
-                Assert.Equal("old", File.ReadAllText("update-payload.txt.update_tmp"));
+                Assert.True(AutoUpdater.Update(assembly, work));
+                Assert.Equal("new", File.ReadAllText(Path.Combine(work, "update-payload.txt")).Trim());
+                Assert.Equal("old", File.ReadAllText(Path.Combine(work, "update-payload.txt.update_tmp")));
 
                 AutoUpdater.CleanupTmps(work);
-                Assert.False(File.Exists("update-payload.txt.update_tmp"));
-                Assert.True(File.Exists("update-payload.txt"));
+                Assert.False(File.Exists(Path.Combine(work, "update-payload.txt.update_tmp")));
+                Assert.True(File.Exists(Path.Combine(work, "update-payload.txt")));
 
                 Assert.False(AutoUpdater.Update(new Uri(Path.Combine(work, "missing.dll")).AbsoluteUri, NewFolder()));
             }

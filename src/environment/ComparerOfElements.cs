@@ -19,6 +19,11 @@ namespace sk.allanix.sphere.environment
             Element first = (Element) x;
             Element second = (Element) y;
 
+            // element1 has the same total size as element2
+            if ((first.width + first.height) == (second.width + second.height))
+            {
+                return 0;
+            }
             // check if element1 has not less total size than element2
             if (!((first.width + first.height) - (second.width + second.height) < 0))
             { 

@@ -185,7 +185,7 @@ namespace sk.allanix.sphere.environment
             else
             {
                 int limit;
-                if (this.browsingindex < 0)
+                if (this.browsingindex < 0 || this.browsingindex >= this.Elements.Count)
                 {
                     this.browsingindex = this.Elements.Count - 1;
                     limit = this.Elements.Count - 1;

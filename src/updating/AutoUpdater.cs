@@ -128,6 +128,8 @@ namespace sk.allanix.sphere.updating
 
             // Get list of names of the resources made of files in the base directory
             string[] resources = a.GetManifestResourceNames();
+            // The base directory is the one the assembly was downloaded into
+            string baseDir = Path.GetDirectoryName(ass);
             
             // Rename all existing resource files in the way of being replaced
             Hashtable nameMapping = new Hashtable();
@@ -139,20 +141,22 @@ namespace sk.allanix.sphere.updating
             {
                 foreach (string resource in resources)
                 {
+                    // Path of the resource file in the base directory
+                    string file = Path.Combine(baseDir, resource);
                     // Check weather the resource file exists. If so, we rename it 
                     // and save the name mapping.
-                    if (File.Exists(resource))
+                    if (File.Exists(file))
                     {
                         // Generate a new file name
-                        string newName = resource + "." + AutoUpdater.EXT_TMP;
-                        File.Move(resource, newName);
+                        string newName = file + "." + AutoUpdater.EXT_TMP;
+                        File.Move(file, newName);
                         // Store the name mapping for reverting when something goes wrong
-                        nameMapping[newName] = resource;
+                        nameMapping[newName] = file;
                     }
 
                     // Now extract resource
                     using (Stream input = a.GetManifestResourceStream(resource))
-                    using (Stream output = new FileStream(resource, FileMode.CreateNew)) 
+                    using (Stream output = new FileStream(file, FileMode.CreateNew)) 
                     {
                         int inputByte;
                         while ((inputByte = input.ReadByte()) != -1)
@@ -204,9 +208,13 @@ namespace sk.allanix.sphere.updating
                 }
             }
 
-            if (dig1.Length != dig2.Length && min == dig2.Length)
+            // the longer new version is newer only where its extra digits are not all zero
+            for (int i = min; i < dig1.Length; i++)
             {
-                return true;
+                if (Convert.ToInt16(dig1[i]) > 0)
+                {
+                    return true;
+                }
             }
 
             return false;

@@ -100,7 +100,7 @@ namespace sk.allanix.sphere.gui.render
                         familyName);									// Font Name 
 
             // Tell windows what font to use
-			Gdi.SelectObject(hdc, font);
+			IntPtr oldfont = Gdi.SelectObject(hdc, font);
 
             // Request data about each character
 			glyphMetrics = new Gdi.GLYPHMETRICSFLOAT[numChars];
@@ -114,7 +114,8 @@ namespace sk.allanix.sphere.gui.render
                 solid ? Wgl.WGL_FONT_POLYGONS : Wgl.WGL_FONT_LINES,              // format of the glyphs structure (polygons or lines)
                 glyphMetrics);      // address to an array of GLYPHMETRICSFLOAT(GMF) elements
 
-            // Done, release font object
+            // Done, select the previous font back and release font object
+			Gdi.SelectObject(hdc, oldfont);
 			Gdi.DeleteObject(font);
 
             // Mark as initialized
@@ -188,6 +189,10 @@ namespace sk.allanix.sphere.gui.render
 				// Compute the total with of the string
 				for (int i = 0; i < text.Length; i++)
 				{
+					// a character without a glyph draws nothing and takes no room
+					if ((byte)text[i] < startingChar || (byte)text[i] >= startingChar + numChars)
+						continue;
+
 					widthSum += (glyphMetrics[(byte)text[i] - startingChar].gmfCellIncX);
 
 					if (maxSymbolHeight < glyphMetrics[(byte)text[i] - startingChar].gmfBlackBoxY)

@@ -93,7 +93,11 @@ namespace sk.allanix.sphere.gui.render
             Bitmap im = new Bitmap(512,32);
             Graphics gfx = Graphics.FromImage(im);
             gfx.FillRectangle(SystemBrushes.InactiveCaption, 0, 0, 512, 32);
-            gfx.DrawString(txt, new Font("Arial", 8), SystemBrushes.ActiveCaptionText , 8, 8);
+            Font f = new Font("Arial", 8);
+            gfx.DrawString(txt, f, SystemBrushes.ActiveCaptionText , 8, 8);
+            // release the drawing objects
+            f.Dispose();
+            gfx.Dispose();
 
             SetTexture(im, place, mipmap, false);
         }
@@ -108,6 +112,10 @@ namespace sk.allanix.sphere.gui.render
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Center;
             gfx.DrawString(txt, f, System.Drawing.Brushes.White, gfx.VisibleClipBounds, sf);
+            sf.Dispose();
+            // release the drawing objects
+            f.Dispose();
+            gfx.Dispose();
             im.RotateFlip(RotateFlipType.Rotate180FlipX);
 
             SetTexture(im, place, mipmap, true);
