@@ -112,8 +112,8 @@ namespace sk.allanix.sphere.gui.render
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Center;
             gfx.DrawString(txt, f, System.Drawing.Brushes.White, gfx.VisibleClipBounds, sf);
-            sf.Dispose();
             // release the drawing objects
+            sf.Dispose();
             f.Dispose();
             gfx.Dispose();
             im.RotateFlip(RotateFlipType.Rotate180FlipX);
