@@ -24,12 +24,13 @@ namespace sk.allanix.sphere.updating
         //         - empty if none upgrade is needed
         public static string Check(string product, string version, string url)
         {
+            // remote stream
+            WebClient webclient = new WebClient();
+            StreamReader streamreader = null;
             try
             {
-                // remote stream
-                WebClient webclient = new WebClient();
                 Stream stream = webclient.OpenRead(url);
-                StreamReader streamreader = new StreamReader(stream);
+                streamreader = new StreamReader(stream);
 
                 // remote updater file content
                 XmlSerializer deserializer = new XmlSerializer(typeof(UpdaterXMLFile));
@@ -74,6 +75,12 @@ namespace sk.allanix.sphere.updating
             }
             catch
             {
+                // Close what was opened before the error
+                if (streamreader != null)
+                {
+                    streamreader.Close();
+                }
+                webclient.Dispose();
                 MessageBox.Show("Error checking for updates");
                 return "";
             }
