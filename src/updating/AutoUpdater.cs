@@ -36,8 +36,7 @@ namespace sk.allanix.sphere.updating
                 XmlSerializer deserializer = new XmlSerializer(typeof(UpdaterXMLFile));
                 XmlTextReader xmlreader = new XmlTextReader(streamreader);
                 xmlreader.XmlResolver = null;
-                object obj = deserializer.Deserialize(xmlreader);
-                UpdaterXMLFile xmld = (UpdaterXMLFile)obj;
+                UpdaterXMLFile xmld = (UpdaterXMLFile)deserializer.Deserialize(xmlreader);
 
                 streamreader.Close();
 
@@ -127,16 +126,16 @@ namespace sk.allanix.sphere.updating
             }
         }
 
-        // Extracts files from a assembly including renamingary files
-        private static void RenameAndExtractFiles(string ass)
+        // Extracts files from an assembly, renaming the files they replace
+        private static void RenameAndExtractFiles(string assemblyFile)
         {
             // Get the assembly from the file
-            Assembly a = Assembly.LoadFile(ass);
+            Assembly a = Assembly.LoadFile(assemblyFile);
 
             // Get list of names of the resources made of files in the base directory
             string[] resources = a.GetManifestResourceNames();
             // The base directory is the one the assembly was downloaded into
-            string baseDir = Path.GetDirectoryName(ass);
+            string baseDir = Path.GetDirectoryName(assemblyFile);
             
             // Rename all existing resource files in the way of being replaced
             Hashtable nameMapping = new Hashtable();
