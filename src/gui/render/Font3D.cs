@@ -93,9 +93,9 @@ namespace sk.allanix.sphere.gui.render
                         underline,                          // Underline
                         strikeout,                              // Strikeout 
                         0,					// Character Set Identifier 
-                        (int) Gdi.OUT_TT_PRECIS,				// Output Precision 
+                        Gdi.OUT_TT_PRECIS,				// Output Precision 
                         0,									// Clipping Precision 
-                        (int) Gdi.ANTIALIASED_QUALITY,				// Output Quality 
+                        Gdi.ANTIALIASED_QUALITY,				// Output Quality 
                         0,			// Family and Pitch 
                         familyName);									// Font Name 
 
